@@ -143,7 +143,7 @@ public partial class Game
 
     static void Screen()
     {
-        Console.WriteLine("scene " + SceneManager.current);
+        Console.WriteLine($"scene {SceneManager.current}, cursor {Cursor.lockState}");
         var active = SceneManager.Objects(true).ToList();
         foreach (var t in active.SelectMany(g => g.GetComponents<Text>()).Where(t => t.text != ""))
             Console.WriteLine($"  {t.gameObject.name}: {t.text.Replace("\n", " / ")}");

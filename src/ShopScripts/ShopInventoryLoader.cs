@@ -52,6 +52,9 @@ public class ShopInventoryLoader : MonoBehaviour
         //load the inventory items
         for(int i = 0 ; i < 30; i++)
         {
+        invSlots[i].currentItem = null;
+        invSlots[i].currentArmor = null;
+        invSlots[i].hasArmor = false;
         if(slots[i].hasItem)
             {
                 invSlots[i].currentItem = slots[i].currentItem;
@@ -75,6 +78,9 @@ public class ShopInventoryLoader : MonoBehaviour
     {
         for(int i = 0 ; i < 30; i++)
         {
+            slots[i].currentItem = null;
+            slots[i].currentArmor = null;
+            slots[i].hasArmor = false;
             if(invSlots[i].hasItem == true)
             {
                 slots[i].currentItem = invSlots[i].currentItem;

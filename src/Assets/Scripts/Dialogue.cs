@@ -127,6 +127,7 @@ public class Dialogue : MonoBehaviour
         {
             GameObject.Find("Grog").GetComponent<Player>().inDialogue = false;
             dialogueBox.SetActive(false);
+            OptionsBox.SetActive(false);
             inDialogue = false;
         }
     }
