@@ -14,13 +14,13 @@ public class ShopTests
         var game = Play.Overworld("axis Mouse Y -1 20");
         var sword = Play.Loot(game);
         game.Run("axis Horizontal -1 27");
-        return (game, Again(game, sword));
+        Again(game);
+        return (game, sword);
     }
 
-    static T Again<T>(Game game, T value)
+    static void Again(Game game)
     {
         foreach (var c in new[] { "key e", "wait 30", "click Yes" }) game.Run(c);
-        return value;
     }
 
     [Fact]
@@ -66,7 +66,7 @@ public class ShopTests
         Assert.Null(GameObject.Find("OptionsBox"));
         game.Run("drag Weapon1 Bag3");
         game.Run("key tab");
-        Again(game, 0);
+        Again(game);
         Assert.Equal(new[] { bought, sword }, Shop.invSlots.Where(s => s.hasItem).Select(s => s.currentItem));
         game.Run("click Done");
         Assert.Equal(new[] { bought, sword }, Slots.Where(s => s.hasItem).Select(s => s.currentItem));

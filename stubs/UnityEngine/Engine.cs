@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public static double time;
+        internal static double time;
         internal static readonly List<(MonoBehaviour owner, IEnumerator routine, double resume)> coroutines = new();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new();
 
@@ -67,7 +67,7 @@ namespace UnityEngine
         }
 
         // A message to every script of an object; an exception is logged and the frame goes on.
-        public static void SendAll(GameObject g, string message, params object[] args)
+        internal static void SendAll(GameObject g, string message, params object[] args)
         {
             foreach (var b in g.GetComponents<MonoBehaviour>()) Send(b, message, args);
         }
@@ -89,7 +89,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         public static readonly Dictionary<string, Action> builders = new();
-        public static readonly List<GameObject> roots = new();
+        internal static readonly List<GameObject> roots = new();
         public static string current;
         static string pending;
         internal static bool loading;

@@ -26,11 +26,11 @@ namespace UnityEngine
         public GameObject gameObject;
     }
 
-    public class Collider : Component
+    public abstract class Collider : Component
     {
         public bool enabled = true;
         public bool isTrigger;
-        internal virtual (Vector3 min, Vector3 max) Box => (transform.position, transform.position);
+        internal abstract (Vector3 min, Vector3 max) Box { get; }
     }
 
     public class BoxCollider : Collider
