@@ -148,6 +148,10 @@ public class FightTests
         Assert.InRange(arrow.transform.position.y, -0.5f, 0.05f);
         game.Run("wait 240");
         Assert.True(arrow == null);
+
+        // held past its hitTime, a shot is only fully charged
+        game.Run("mouse 0 150");
+        Assert.Equal(items[2].knockback, GameObject.Find("Arrow(Clone)").GetComponent<Arrow>().knockBack, 3);
     }
 
     [Fact]

@@ -59,6 +59,15 @@ public class InventoryTests
         Assert.False(Slot("Weapon3").hasArmor || Slot("Boots").hasItem || Slot("Helmet").hasArmor);
         game.Run("drag Weapon1 Weapon2");
         Assert.Equal(new Item[] { gun, sword }, Play.Grog.equippedItems.Take(2));
+
+        // an equip slot dragged out refuses the wrong kind back
+        game.Run("drag Weapon1 Bag1");
+        game.Run("drag Bag1 Boots");
+        game.Run("drag Weapon1 Bag2");
+        game.Run("drag Boots Bag2");
+        Assert.Equal(("Boots", gun), (Slot("Boots").currentArmor.armorType, Slot("Bag2").currentItem));
+        game.Run("drag Bag3 Helmet");
+        Assert.DoesNotContain(Debug.lines, l => l.Contains("Exception"));
     }
 
     [Fact]

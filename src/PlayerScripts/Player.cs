@@ -318,7 +318,7 @@ public class Player : MonoBehaviour
 
                 if (Input.GetMouseButtonUp(0) && canAttack)
                 {
-                        magnitudeShot = (currentitem.hitTime - magnitudeShot) / currentitem.hitTime;
+                        magnitudeShot = Mathf.Clamp01((currentitem.hitTime - magnitudeShot) / currentitem.hitTime);
                         Proj.transform.parent = null;
                         Proj.GetComponent<Rigidbody>().useGravity = true;
                         Proj.GetComponent<Rigidbody>().AddForce(cam.transform.forward * currentitem.attackRange * magnitudeShot);

@@ -12,33 +12,44 @@ if (GetComponentInChildren<InventorySlot> ().equipSlot) {
                         return;
                     }
                 } else if (GetComponentInChildren<InventorySlot> ().equipType == "Helmet") {
-                    if (eventData.pointerDrag.GetComponent<InventorySlot> ().hasItem) {
+                    if (!eventData.pointerDrag.GetComponent<InventorySlot> ().hasArmor) {
                         return;
                     }
                     if (eventData.pointerDrag.GetComponent<InventorySlot> ().currentArmor.armorType != "Helmet") {
                         return;
                     }
                 } else if (GetComponentInChildren<InventorySlot> ().equipType == "Chest") {
-                    if (eventData.pointerDrag.GetComponent<InventorySlot> ().hasItem) {
+                    if (!eventData.pointerDrag.GetComponent<InventorySlot> ().hasArmor) {
                         return;
                     }
                     if (eventData.pointerDrag.GetComponent<InventorySlot> ().currentArmor.armorType != "Chest") {
                         return;
                     }
                 } else if (GetComponentInChildren<InventorySlot> ().equipType == "Pants") {
-                    if (eventData.pointerDrag.GetComponent<InventorySlot> ().hasItem) {
+                    if (!eventData.pointerDrag.GetComponent<InventorySlot> ().hasArmor) {
                         return;
                     }
                     if (eventData.pointerDrag.GetComponent<InventorySlot> ().currentArmor.armorType != "Pants") {
                         return;
                     }
                 } else if (GetComponentInChildren<InventorySlot> ().equipType == "Boots") {
-                    if (eventData.pointerDrag.GetComponent<InventorySlot> ().hasItem) {
+                    if (!eventData.pointerDrag.GetComponent<InventorySlot> ().hasArmor) {
                         return;
                     }
                     if (eventData.pointerDrag.GetComponent<InventorySlot> ().currentArmor.armorType != "Boots") {
                         return;
                     }
+                }
+            }
+            if (eventData.pointerDrag.GetComponent<InventorySlot> ().equipSlot) {
+                if (eventData.pointerDrag.GetComponent<InventorySlot> ().equipType == "Weapon") {
+                    if (GetComponentInChildren<InventorySlot> ().hasArmor) {
+                        return;
+                    }
+                } else if (GetComponentInChildren<InventorySlot> ().hasItem) {
+                    return;
+                } else if (GetComponentInChildren<InventorySlot> ().hasArmor && GetComponentInChildren<InventorySlot> ().currentArmor.armorType != eventData.pointerDrag.GetComponent<InventorySlot> ().equipType) {
+                    return;
                 }
             }
             if (eventData.pointerDrag.GetComponent<InventorySlot> ().hasArmor) {
