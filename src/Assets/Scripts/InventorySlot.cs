@@ -44,20 +44,20 @@ public class InventorySlot : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
     }
     public void OnPointerEnter(PointerEventData eventData)
     {
-        string lol = "";
+        string stats = "";
         if (hasItem)
         {
             titleText.GetComponent<Text>().text = currentItem.itemName;
             if (currentItem.itemType == "Gun")
             {
-                lol = currentItem.Damage.ToString("0.00") + " Damage\n"
+                stats = currentItem.Damage.ToString("0.00") + " Damage\n"
                 + currentItem.attackSpeed.ToString("0.00") + " Attack Speed\n"
                 + currentItem.attackRange.ToString("0.00") + " Range\n"
                 + currentItem.knockback.ToString("0.00") + " Knockback\n";
             }
             else if (currentItem.itemType == "Sword")
             {
-                lol = currentItem.Damage.ToString("0.00") + " Damage\n"
+                stats = currentItem.Damage.ToString("0.00") + " Damage\n"
                 + currentItem.attackSpeed.ToString("0.00") + " Attack Speed\n"
                 + currentItem.attackRange.ToString("0.00") + " Range\n"
                 + currentItem.knockback.ToString("0.00") + " Knockback\n"
@@ -65,11 +65,11 @@ public class InventorySlot : MonoBehaviour, IBeginDragHandler, IEndDragHandler, 
             }
             else if (currentItem.itemType == "Fists")
             {
-                lol = "";
+                stats = "";
             }
         }
 
-        statsText.GetComponent<Text>().text = lol;
+        statsText.GetComponent<Text>().text = stats;
     }
     public void OnPointerExit(PointerEventData eventData)
     {
