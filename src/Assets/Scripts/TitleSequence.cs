@@ -6,24 +6,24 @@ public class TitleSequence : MonoBehaviour
     public Animator butt1;
     public Animator butt2;
     public Animator butt3;
-    bool buttonTimer = false;
-    float buttonTimer2 = 0.5f;
+    bool titleStarted = false;
+    float buttonDelay = 0.5f;
     // Start is called before the first frame update
     void Start()
     {
         title.SetTrigger("Go");
-        buttonTimer = true;
+        titleStarted = true;
     }
    
     // Update is called once per frame
     void Update() {
-        if (buttonTimer) {
-            if (buttonTimer2 <= 0) {
+        if (titleStarted) {
+            if (buttonDelay <= 0) {
                 butt1.SetTrigger("Go");
                 butt2.SetTrigger("Go");
                 butt3.SetTrigger("Go");
             } else
-                buttonTimer2 -= Time.deltaTime;
+                buttonDelay -= Time.deltaTime;
         }
     }
 }
