@@ -325,7 +325,7 @@ public class Player : MonoBehaviour
                         Proj.GetComponent<Arrow>().enabled = true;
                         Proj.GetComponent<Arrow>().damage = currentitem.Damage;
                         Proj.GetComponent<Arrow>().knockBack = currentitem.knockback * magnitudeShot;
-                        Proj.GetComponent<Arrow>().player = gameObject.gameObject;
+                        Proj.GetComponent<Arrow>().player = gameObject;
                         canAttack = false;
                         leftAttack = true;
                         ProjSpawned = false;
